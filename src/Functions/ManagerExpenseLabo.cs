@@ -1,7 +1,4 @@
-using BaseImplementModule.Commons.CModule;
 using BaseImplementModule.Commons.Functions;
-using JaiControls.Commons;
-using ConfigSupport;
 namespace StockManager.Functions
 {
     public class ManagerExpenseLabo:AbsFunction
