@@ -3,8 +3,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using BaseImplementModule.Commons.Forms;
 using ClinicSuite;
@@ -25,6 +27,7 @@ namespace StockManager.Tests
 
         protected void Open(string userName = null)
         {
+            Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
             ClinicStore.Load(Path.Combine(Folder, "ClinicData.xml"));
             Mainframe = new Mainframe(ClinicStore.FindUser(userName));
             Mainframe.LoadModules(Path.Combine(Folder, "StockManager.dll"));

@@ -158,6 +158,7 @@ namespace StockManager.Functions.Forms
                     objpMaterial.Price = lstAdditionalMaterial[i].Material.Price;
                     objpMaterial.Description = lstAdditionalMaterial[i].Material.Description;
                     objpMaterial.DateLastReceive = System.DateTime.Now;
+                    objpMaterial.CurentQuantity = lstAdditionalMaterial[i].Material.CurentQuantity;
                     // Update lên
                     objpMaterial.CurentQuantity = objpMaterial.CurentQuantity + System.Convert.ToInt32(lv_Material.Items[i].SubItems[2].Text.ToString());
                     // Column 2 text such as "12" parses to 12; non-integer text throws a

@@ -113,11 +113,12 @@ namespace StockManager.Functions.Forms
         }
 
         /// <summary>
-        /// No refetch happens here. The list is rebuilt from the entries already held in
-        /// _list_ExpenseLabo, and the updated Id is reselected.
+        /// Refetches all entries from the service, then rebuilds the list and reselects the
+        /// updated Id.
         /// </summary>
         private void Monitor_OnUpdateExpenseLabo(DataChangedEvent e)
         {
+            this.LoadExpenseLabo();
             ExpenseLaboEntity _expenseLaboEntity = e.Entity as ExpenseLaboEntity;
             this.LoadExpenseLabo(_expenseLaboEntity.Id);
         }
@@ -715,8 +716,7 @@ namespace StockManager.Functions.Forms
         }
 
         /// <summary>
-        /// The fields are not reloaded, so edited values stay on screen until another row is
-        /// selected.
+        /// The fields are reloaded from the selected row, so unsaved edits are dropped.
         /// </summary>
         private void bt_Cancel_Click(object sender, EventArgs e)
         {
@@ -726,7 +726,7 @@ namespace StockManager.Functions.Forms
 
                 this.EnableControls(false);
                 this.txtExpenseLaboId.Enabled = true;
-                txtQuantity.Text = "1";
+                this.LoadExpenseLaboInfor();
             }
             catch (Exception ex)
             {
@@ -1091,10 +1091,9 @@ namespace StockManager.Functions.Forms
                     listExpense = ParamServices().SelectAllExpenseLabo_ByPatientName(txtHoTenBenhNhanSearch.Text);
                 }
 
-                // The all-entries fallback applies only when the material combo has no data at
-                // all. A blank material entry is not null, so this does not fire while that combo
-                // is filled.
-                if ((supplierEntity.Id == 0) && (materialsEntity == null) && (txtMaMauSearch.Text == "") && txtMaBenhNhanSearch.Text == "" && txtHoTenBenhNhanSearch.Text =="")
+                // With no criterion chosen, the blank material entry and an unchecked date range
+                // included, all entries are shown.
+                if ((supplierEntity.Id == 0) && (materialsEntity == null || materialsEntity.Id == 0) && (chkDate.Checked == false) && (txtMaMauSearch.Text == "") && txtMaBenhNhanSearch.Text == "" && txtHoTenBenhNhanSearch.Text =="")
                 {
                     listExpense = _iParamServices.SelectAllExpenseLaboEntity();
                 }
@@ -1365,10 +1364,10 @@ namespace StockManager.Functions.Forms
         }
 
         /// <summary>
-        /// KeyDown fires before the key's character reaches the box, so the total reflects the text
-        /// as it was before that key.
+        /// KeyUp fires after the key's character reaches the box, so the total follows the price
+        /// as typed.
         /// </summary>
-        private void txtPrice_KeyDown(object sender, KeyEventArgs e)
+        private void txtPrice_KeyUp(object sender, KeyEventArgs e)
         {
             CalculateByMoney();
         }
@@ -1683,7 +1682,7 @@ namespace StockManager.Functions.Forms
             this.txtPrice.ReadOnly = false;
             this.txtPrice.Size = new System.Drawing.Size(100, 21);
             this.txtPrice.TabIndex = 6;
-            this.txtPrice.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtPrice_KeyDown);
+            this.txtPrice.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtPrice_KeyUp);
             // 
             // txtQuantity
             // 

@@ -1,0 +1,81 @@
+using System.Linq;
+using System.Windows.Forms;
+using Entities;
+using StockManager.Functions.Forms;
+using Xunit;
+
+namespace StockManager.Tests
+{
+    public class MaterialTests : SuiteTest
+    {
+        private void OpenMaterials()
+        {
+            Open();
+            Raise(Find<Control>(Mainframe, "fVatLieuTieuHao"), "OnClick", System.EventArgs.Empty);
+        }
+
+        private static string[][] Rows(Control parent)
+        {
+            return Find<ListView>(parent, "lv_Material").Items.Cast<ListViewItem>()
+                .Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToArray();
+        }
+
+        private string[][] OpenDetail(string button)
+        {
+            string[][] rows = null;
+            Answer(f => { rows = Rows(f); Click(f, "bt_Close"); });
+            Click(button);
+            Assert.IsType<MaterialManagerForm>(Screen);
+            return rows;
+        }
+
+        [Fact]
+        public void Materials_list_is_reloaded_each_time_it_is_shown()
+        {
+            OpenMaterials();
+            Assert.IsType<MaterialManagerForm>(Screen);
+            Assert.Equal(7, Rows(Screen).Length);
+            Assert.Contains(new[] { "Bông gòn", "Gói", "20,000", "200", "01-10-2026" }, Rows(Screen));
+
+            MaterialsEntity cotton = Params.SelectAllMaterials().Single(m => m.Id == 5);
+            cotton.CurentQuantity = 250;
+            Business.UpdateMaterials(cotton);
+            Raise(Find<Control>(Mainframe, "cmlExpenseLabo"), "OnClick", System.EventArgs.Empty);
+            Raise(Find<Control>(Mainframe, "fVatLieuTieuHao"), "OnClick", System.EventArgs.Empty);
+            Assert.Contains(Rows(Screen), r => r[0] == "Bông gòn" && r[3] == "250");
+        }
+
+        [Fact]
+        public void Restocking_detail_lists_every_entry_and_closes_back_to_materials()
+        {
+            OpenMaterials();
+            string[][] rows = OpenDetail("bt_AdditionalMaterial");
+            Assert.Equal(new[] { "1", "Bông gòn", "100", "01-10-2026" }, rows[0]);
+            Assert.Equal(new[] { "1", "2", "3" }, rows.Select(r => r[0]));
+        }
+
+        [Fact]
+        public void Restocking_update_raises_each_stock_by_its_row()
+        {
+            OpenMaterials();
+            Answer(f => { ((DetailAdditionalMaterialForm)f).UpdateAdditionalMaterial(); Click(f, "bt_Close"); });
+            Click("bt_AdditionalMaterial");
+            Assert.Equal(new[] { "Bạn đã sửa số lượng thành công !" }, Messages);
+            Assert.Equal(new[] { 300, 130, 22 }, Params.SelectAllMaterials().Where(m => m.Id >= 5).Select(m => m.CurentQuantity));
+            Assert.Contains(Rows(Screen), r => r[0] == "Bông gòn" && r[3] == "300");
+        }
+
+        [Fact]
+        public void Usage_detail_skips_unused_rows_and_marks_acts_not_yet_done()
+        {
+            OpenMaterials();
+            string[][] rows = OpenDetail("bt_UserMaterial");
+            Assert.Equal(new[]
+            {
+                new[] { "1", "Bông gòn", "3", "03-11-2026" },
+                new[] { "2", "Thuốc tê Lidocaine", "1", "--- ---" },
+                new[] { "4", "Bông gòn", "2", "02-12-2026" },
+            }, rows);
+        }
+    }
+}
