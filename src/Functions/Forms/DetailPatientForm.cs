@@ -78,7 +78,7 @@ namespace StockManager.Functions.Forms
             this.Controls.Add(this.bt_Close);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = "DetailPatientForm";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Thông tin bệnh nhân";
             this.ResumeLayout(false);
             this.PerformLayout();

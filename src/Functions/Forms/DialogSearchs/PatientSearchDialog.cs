@@ -153,7 +153,7 @@ namespace StockManager.Functions.Forms.DialogSearchs
             this.Controls.Add(this.bt_Cancel);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = "PatientSearchDialog";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Tìm bệnh nhân";
             this.ResumeLayout(false);
             this.PerformLayout();
