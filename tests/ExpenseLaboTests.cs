@@ -74,6 +74,7 @@ namespace StockManager.Tests
             Assert.Equal(new[] { "Răng sứ Zirconia", "Labo Minh Khai", "01-12-2026", "4,000,000", "3", "12,000,000" },
                 Row(3).SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
             Assert.Contains("Tài khoản: Nguyễn Thị Hoa(Quản trị)", Mainframe.Text);
+            Assert.Empty(Messages);
 
             Select(3);
             Assert.Equal("M003", Text("txtMaMau"));
