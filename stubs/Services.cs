@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml.Serialization;
 using AppcationExceptions;
 using Entities;
@@ -181,8 +182,7 @@ namespace ISevicesLib
             List<Supplier_MaterialsEntity> links = data.Supplier_Materials;
             if (links.Exists(l => l.Supplier.Id == supplierMaterials.Supplier.Id && l.Materials.Id == supplierMaterials.Materials.Id))
                 throw new CommonException("Nhà cung cấp này đã có vật liệu " + supplierMaterials.Materials.MaterialsName + ".");
-            supplierMaterials.Id = 1;
-            links.ForEach(l => supplierMaterials.Id = Math.Max(supplierMaterials.Id, l.Id + 1));
+            supplierMaterials.Id = links.Count == 0 ? 1 : links.Max(l => l.Id) + 1;
             Insert(links, supplierMaterials);
         }
 
