@@ -276,14 +276,24 @@ namespace ISevicesLib
             return Expenses(e => e.PatientEntity != null && e.PatientEntity.Id == idPatient);
         }
 
+        /// <summary>Refuses an expense that names a supplier, material or patient the store does not hold.</summary>
+        private static void CheckReferences(ExpenseLaboEntity expense)
+        {
+            if (Answer(data.Suppliers, expense.SupplierEntity) == null) throw new CommonException("Nhà cung cấp của phiếu chi không có trong dữ liệu.");
+            if (Answer(data.Materials, expense.MaterialEntity) == null) throw new CommonException("Vật liệu của phiếu chi không có trong dữ liệu.");
+            if (Answer(data.Patients, expense.PatientEntity) == null) throw new CommonException("Bệnh nhân của phiếu chi không có trong dữ liệu.");
+        }
+
         public void InsertExpenseLabo(ExpenseLaboEntity expenseLabo)
         {
+            CheckReferences(expenseLabo);
             Insert(data.ExpenseLabos, expenseLabo);
             Monitors.Monitor.InsertExpenseLabo(AnswerExpense(expenseLabo));
         }
 
         public void UpdateExpenseLabo(ExpenseLaboEntity expenseLabo)
         {
+            CheckReferences(expenseLabo);
             Update(data.ExpenseLabos, expenseLabo);
             Monitors.Monitor.UpdateExpenseLabo(AnswerExpense(expenseLabo));
         }

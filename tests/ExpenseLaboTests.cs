@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Entities;
+using GenericCommandLink;
 using StockManager.Functions.Forms;
 using StockManager.Functions.Forms.DialogSearchs;
 using Xunit;
@@ -189,6 +190,31 @@ namespace StockManager.Tests
             Type("txtPrice", "500");
             saveFails("material", "Bạn phải thêm vật liệu,chọn nhà cung cấp vật liệu Labo, trong danh mục tham số 'Nhà cung cấp'.!");
             Assert.Equal(4, Params.SelectAllExpenseLaboEntity().Count);
+        }
+
+        [Fact]
+        public void Save_without_a_supplier_is_refused_and_the_screen_opens_again()
+        {
+            Open();
+            Click("bt_Add");
+            Type("txtMaMau", "M020");
+            PickPatient("An");
+            Click("bt_Save");
+            Assert.Equal(new[] { "Nhà cung cấp của phiếu chi không có trong dữ liệu." }, Messages);
+            Assert.Equal(4, Params.SelectAllExpenseLaboEntity().Count);
+
+            Raise(Find<CommandLink>(Mainframe, "fVatLieuTieuHao"), "OnClick", EventArgs.Empty);
+            Raise(Find<CommandLink>(Mainframe, "cmlExpenseLabo"), "OnClick", EventArgs.Empty);
+            Assert.Equal(new[] { 1, 2, 3, 5 }, Ids());
+        }
+
+        [Fact]
+        public void Saving_the_entry_shown_on_opening_keeps_its_expense_date()
+        {
+            Open();
+            Click("bt_Modify");
+            Click("bt_Save");
+            Assert.Equal(new DateTime(2026, 11, 15), Stored(2).Expense_Date.Date);
         }
 
         [Fact]

@@ -186,7 +186,6 @@ namespace StockManager.Functions.Forms
                 this.bt_Cancel.Enabled = false;
                 this.bt_Save.Enabled = false;
             }
-            dtExpenseLabo.Value = DateTime.Now;
             // Runs after the detail fields are filled, so the total reflects the first entry's
             // price and quantity.
             this.CalculateByMoney();
