@@ -276,12 +276,17 @@ namespace ISevicesLib
             return Expenses(e => e.PatientEntity != null && e.PatientEntity.Id == idPatient);
         }
 
+        private static bool Holds<T>(List<T> table, BaseEntity reference) where T : BaseEntity
+        {
+            return reference != null && table.Exists(r => r.Id == reference.Id);
+        }
+
         /// <summary>Refuses an expense that names a supplier, material or patient the store does not hold.</summary>
         private static void CheckReferences(ExpenseLaboEntity expense)
         {
-            if (Answer(data.Suppliers, expense.SupplierEntity) == null) throw new CommonException("Nhà cung cấp của phiếu chi không có trong dữ liệu.");
-            if (Answer(data.Materials, expense.MaterialEntity) == null) throw new CommonException("Vật liệu của phiếu chi không có trong dữ liệu.");
-            if (Answer(data.Patients, expense.PatientEntity) == null) throw new CommonException("Bệnh nhân của phiếu chi không có trong dữ liệu.");
+            if (!Holds(data.Suppliers, expense.SupplierEntity)) throw new CommonException("Nhà cung cấp của phiếu chi không có trong dữ liệu.");
+            if (!Holds(data.Materials, expense.MaterialEntity)) throw new CommonException("Vật liệu của phiếu chi không có trong dữ liệu.");
+            if (!Holds(data.Patients, expense.PatientEntity)) throw new CommonException("Bệnh nhân của phiếu chi không có trong dữ liệu.");
         }
 
         public void InsertExpenseLabo(ExpenseLaboEntity expenseLabo)
