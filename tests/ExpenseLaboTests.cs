@@ -133,6 +133,15 @@ namespace StockManager.Tests
             Assert.Equal("M002", Text("txtMaMau"));
             Assert.Equal("3", Text("txtQuantity"));
             Assert.Equal("M002", Stored(2).Expense_Labo_Code);
+
+            Click("bt_Modify");
+            Type("txtQuantity", "9");
+            Type("txtPrice", "abc");
+            Click("bt_Save");
+            Assert.StartsWith("Có lỗi không xác định: ", Messages.Single());
+            Select(1);
+            Select(2);
+            Assert.Equal("3", Text("txtQuantity"));
         }
 
         [Fact]

@@ -1,5 +1,7 @@
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using ISevicesLib;
 using Entities;
 using StockManager.Functions.Forms;
 using Xunit;
@@ -27,6 +29,14 @@ namespace StockManager.Tests
             Click(button);
             Assert.IsType<MaterialManagerForm>(Screen);
             return rows;
+        }
+
+        /// <summary>Reloads the store from the data file with one text replaced.</summary>
+        private static void LoadDataWith(string text, string replacement)
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, File.ReadAllText(Path.Combine(Folder, "ClinicData.xml")).Replace(text, replacement));
+            ClinicStore.Load(path);
         }
 
         [Fact]
@@ -58,11 +68,37 @@ namespace StockManager.Tests
         public void Restocking_update_raises_each_stock_by_its_row()
         {
             OpenMaterials();
-            Answer(f => { ((DetailAdditionalMaterialForm)f).UpdateAdditionalMaterial(); Click(f, "bt_Close"); });
+            Answer(f =>
+            {
+                DetailAdditionalMaterialForm detail = (DetailAdditionalMaterialForm)f;
+                Raise(Find<ListView>(f, "lv_Material"), "OnColumnClick", new ColumnClickEventArgs(0));
+                detail.UpdateAdditionalMaterial();
+                Assert.Equal(new[] { 300, 130, 22 }, Params.SelectAllMaterials().Where(m => m.Id >= 5).Select(m => m.CurentQuantity));
+
+                AdditionalMaterialEntity second = Business.SelectAllAdditionalMaterial().Single(a => a.Id == 3);
+                second.Material.Id = 5;
+                Business.UpdateAdditionalMaterial(second);
+                detail.LoadAdditionalMaterial();
+                detail.UpdateAdditionalMaterial();
+                Click(f, "bt_Close");
+            });
             Click("bt_AdditionalMaterial");
-            Assert.Equal(new[] { "Bạn đã sửa số lượng thành công !" }, Messages);
-            Assert.Equal(new[] { 300, 130, 22 }, Params.SelectAllMaterials().Where(m => m.Id >= 5).Select(m => m.CurentQuantity));
-            Assert.Contains(Rows(Screen), r => r[0] == "Bông gòn" && r[3] == "300");
+            Assert.Equal(new[] { "Bạn đã sửa số lượng thành công !", "Bạn đã sửa số lượng thành công !" }, Messages);
+            Assert.Equal(new[] { 410, 180, 22 }, Params.SelectAllMaterials().Where(m => m.Id >= 5).Select(m => m.CurentQuantity));
+            Assert.Contains(Rows(Screen), r => r[0] == "Bông gòn" && r[3] == "410");
+        }
+
+        [Fact]
+        public void Restocking_update_reports_an_entry_it_cannot_save()
+        {
+            OpenMaterials();
+            LoadDataWith("<Material><Id>6</Id></Material><Quantity>50</Quantity>", "<Material><Id>99</Id></Material><Quantity>50</Quantity>");
+            AnswerMessage(DialogResult.OK);
+            Answer(f => { ((DetailAdditionalMaterialForm)f).UpdateAdditionalMaterial(); Click(f, "bt_Close"); });
+            AnswerMessage(DialogResult.OK);
+            Click("bt_AdditionalMaterial");
+            Assert.Equal(2, Messages.Count(m => m.StartsWith("Có lỗi không xác định: ")));
+            Assert.Equal(new[] { 300, 80, 12 }, Params.SelectAllMaterials().Where(m => m.Id >= 5).Select(m => m.CurentQuantity));
         }
 
         [Fact]
@@ -76,6 +112,11 @@ namespace StockManager.Tests
                 new[] { "2", "Thuốc tê Lidocaine", "1", "--- ---" },
                 new[] { "4", "Bông gòn", "2", "02-12-2026" },
             }, rows);
+
+            LoadDataWith("<Examination_Act><Id>2</Id>", "<Examination_Act><Id>99</Id>");
+            AnswerMessage(DialogResult.OK);
+            Assert.Single(OpenDetail("bt_UserMaterial"));
+            Assert.StartsWith("Có lỗi không xác định: ", Messages.Single());
         }
     }
 }

@@ -19,7 +19,7 @@ namespace StockManager.Tests
 {
     public abstract class SuiteTest : IDisposable
     {
-        private static readonly string Folder = Path.GetDirectoryName(typeof(SuiteTest).Assembly.Location);
+        protected static readonly string Folder = Path.GetDirectoryName(typeof(SuiteTest).Assembly.Location);
         private readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
         private readonly List<Form> answered = new List<Form>();
         protected readonly List<string> Messages = new List<string>();

@@ -4,18 +4,20 @@
  * the list and then re-sorts it, after connectHandler has set numeric and culture-date column
  * styles. Clicking a cell enables bt_modify, whose click runs UpdateAdditionalMaterial and then
  * reloads the list so the rows show what was stored. The update re-reads all entries from the
- * service and pairs each one with the list row at the same index. For each pair it raises the
+ * service and pairs each one with the list row that shows its Id. For each pair it raises the
  * stock material's quantity by that row's quantity and saves the entry with the current time.
  */
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using AppcationExceptions;
 using BaseImplementModule.Commons.Forms;
 using Communication.Commons.Defines;
 using Entities;
 using ISevicesLib;
 using ISevicesLib.Factories;
 using SupportLibrary.Forms;
+using Translator;
 
 namespace StockManager.Functions.Forms
 {
@@ -111,12 +113,16 @@ namespace StockManager.Functions.Forms
                     itm.Tag = objpMaterial;
                     lv_Material.Items.Add(itm);
                 }
-                // On an empty list this throws, and the empty catch absorbs it together with any
-                // service error, so the list stays with whatever rows were added.
-                lv_Material.Items[0].Selected = true;
+                if (lv_Material.Items.Count > 0)
+                    lv_Material.Items[0].Selected = true;
             }
-            catch
-            { 
+            catch (CommonException ex)
+            {
+                ExMessageBox.Show(ExceptionTranslator.Translate(ex), "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (Exception ex)
+            {
+                ExMessageBox.Show(ExceptionTranslator.UnknowException(ex), "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -146,11 +152,14 @@ namespace StockManager.Functions.Forms
                 MaterialsEntity objpMaterial = new MaterialsEntity();
                 AdditionalMaterialEntity objpAdditionalMaterial = new AdditionalMaterialEntity();
                 IList<AdditionalMaterialEntity> lstAdditionalMaterial = objBsService.SelectAllAdditionalMaterial();
-                // Service entry i is paired with lv_Material.Items[i], so the list must hold at
-                // least as many rows, in the same order. If rows run short, the indexer throws and
-                // the catch ends the loop; updates already saved remain and no message is shown.
+                // Service entry i is paired with the row that shows its Id, whatever the list's
+                // sort order. An entry with no row ends the loop through the catch; updates
+                // already saved remain and the error is shown.
                 for (int i = 0; i < lstAdditionalMaterial.Count; i++)
                 {
+                    ListViewItem row = null;
+                    foreach (ListViewItem item in lv_Material.Items)
+                        if (item.SubItems[0].Text == lstAdditionalMaterial[i].Id.ToString()) row = item;
                     //load
                     objpMaterial.Id = lstAdditionalMaterial[i].Material.Id;
                     objpMaterial.MaterialsName = lstAdditionalMaterial[i].Material.MaterialsName.ToString();
@@ -160,29 +169,37 @@ namespace StockManager.Functions.Forms
                     objpMaterial.DateLastReceive = System.DateTime.Now;
                     objpMaterial.CurentQuantity = lstAdditionalMaterial[i].Material.CurentQuantity;
                     // Update lên
-                    objpMaterial.CurentQuantity = objpMaterial.CurentQuantity + System.Convert.ToInt32(lv_Material.Items[i].SubItems[2].Text.ToString());
+                    objpMaterial.CurentQuantity = objpMaterial.CurentQuantity + System.Convert.ToInt32(row.SubItems[2].Text.ToString());
                     // Column 2 text such as "12" parses to 12; non-integer text throws a
                     // FormatException, which ends the loop through the catch.
-                    objpAdditionalMaterial.Quantity = System.Convert.ToInt32(lv_Material.Items[i].SubItems[2].Text.ToString());
+                    objpAdditionalMaterial.Quantity = System.Convert.ToInt32(row.SubItems[2].Text.ToString());
                     // The material is saved before its entry, so if the entry update fails the
                     // material change has already been written.
                     objBsService.UpdateMaterials(objpMaterial);
                     // The entry id comes back from column 0, which LoadAdditionalMaterial filled
                     // with the entity's Id.
-                    objpAdditionalMaterial.Id = System.Convert.ToInt32(lv_Material.Items[i].SubItems[0].Text.ToString());
+                    objpAdditionalMaterial.Id = System.Convert.ToInt32(row.SubItems[0].Text.ToString());
                     objpAdditionalMaterial.Material = objpMaterial;
                     // The receive date is reset to the time of the update, not kept from the
                     // original entry.
                     objpAdditionalMaterial.DateReceive = System.DateTime.Now;
                     objBsService.UpdateAdditionalMaterial(objpAdditionalMaterial);
+                    // Later entries of the same material start from the stock just saved.
+                    for (int k = i + 1; k < lstAdditionalMaterial.Count; k++)
+                        if (lstAdditionalMaterial[k].Material.Id == objpMaterial.Id) lstAdditionalMaterial[k].Material.CurentQuantity = objpMaterial.CurentQuantity;
                 }
-                // Shown only after every row has been saved; any exception skips it silently.
+                // Shown only after every row has been saved; an exception shows its error instead.
                 ExMessageBox.Show("Bạn đã sửa số lượng thành công !", "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
 
             }
-            catch
-            { 
+            catch (CommonException ex)
+            {
+                ExMessageBox.Show(ExceptionTranslator.Translate(ex), "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (Exception ex)
+            {
+                ExMessageBox.Show(ExceptionTranslator.UnknowException(ex), "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -10,11 +10,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using AppcationExceptions;
 using BaseImplementModule.Commons.Forms;
 using Entities;
 using ISevicesLib;
 using ISevicesLib.Factories;
 using SupportLibrary.Forms;
+using Translator;
 
 namespace StockManager.Functions.Forms
 {
@@ -133,12 +135,16 @@ namespace StockManager.Functions.Forms
 
                     }
                 }
-                // On an empty list this indexing throws, and the empty catch absorbs it, as it
-                // does a service failure, so the list keeps whatever rows were already added.
-                lv_Material.Items[0].Selected = true;
+                if (lv_Material.Items.Count > 0)
+                    lv_Material.Items[0].Selected = true;
             }
-            catch
-            { 
+            catch (CommonException ex)
+            {
+                ExMessageBox.Show(ExceptionTranslator.Translate(ex), "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (Exception ex)
+            {
+                ExMessageBox.Show(ExceptionTranslator.UnknowException(ex), "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

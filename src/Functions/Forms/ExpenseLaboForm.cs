@@ -799,11 +799,11 @@ namespace StockManager.Functions.Forms
                     this.EnableControls(true);
                     return;
                 }
-                // A selected row means edit. Its Tag entity is changed in place and then sent to
-                // UpdateExpenseLabo.
+                // A selected row means edit. The new entity is filled from the fields and sent to
+                // UpdateExpenseLabo, so the row's Tag entity keeps the stored values if that fails.
                 if (this.lv_ExpenseLabo.SelectedItems.Count > 0)
                 {
-                    expenseLaboEntity = this.lv_ExpenseLabo.SelectedItems[0].Tag as ExpenseLaboEntity;//trường hợp sửa
+                    //trường hợp sửa
                     expenseLaboEntity.Id = Convert.ToInt32(txtExpenseLaboId.Text.ToString().Trim());
                     expenseLaboEntity.Quantity = Convert.ToInt32(txtQuantity.Text.ToString().Trim());
                     expenseLaboEntity.Price = Convert.ToDecimal(txtPrice.Text.ToString());
@@ -1387,13 +1387,15 @@ namespace StockManager.Functions.Forms
         private bool searchPatient()
         {
             PatientEntity _patientEntity = new PatientEntity();
-            StockManager.Functions.Forms.DialogSearchs.PatientSearchDialog _patientSearchDialog = new StockManager.Functions.Forms.DialogSearchs.PatientSearchDialog(_patientEntity);
-            _patientSearchDialog.ShowDialog();
-            if (_patientSearchDialog.PatientSelected != null)
+            using (StockManager.Functions.Forms.DialogSearchs.PatientSearchDialog _patientSearchDialog = new StockManager.Functions.Forms.DialogSearchs.PatientSearchDialog(_patientEntity))
             {
-                setPatient(_patientSearchDialog.PatientSelected);
-                patientPublic = _patientSearchDialog.PatientSelected;
-                return true;
+                _patientSearchDialog.ShowDialog();
+                if (_patientSearchDialog.PatientSelected != null)
+                {
+                    setPatient(_patientSearchDialog.PatientSelected);
+                    patientPublic = _patientSearchDialog.PatientSelected;
+                    return true;
+                }
             }
             return false;
         }
@@ -1412,8 +1414,8 @@ namespace StockManager.Functions.Forms
         {
             if (patientPublic.Id != 0)
             {
-                DetailPatientForm _detailPatientForm = new DetailPatientForm(patientPublic);
-                _detailPatientForm.ShowDialog();
+                using (DetailPatientForm _detailPatientForm = new DetailPatientForm(patientPublic))
+                    _detailPatientForm.ShowDialog();
                 return;
             }
             ExMessageBox.Show("Bạn phải chọn bệnh nhân để xem chi tiết !", "Thông báo");

@@ -6,11 +6,14 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using AppcationExceptions;
 using BaseImplementModule.Commons.Forms;
 using Communication.Commons.Defines;
 using Entities;
 using ISevicesLib;
 using ISevicesLib.Factories;
+using SupportLibrary.Forms;
+using Translator;
 
 namespace StockManager.Functions.Forms
 {
@@ -95,10 +98,16 @@ namespace StockManager.Functions.Forms
                     itm.Tag = objpMaterial;
                     lv_Material.Items.Add(itm);
                 }
-                lv_Material.Items[0].Selected = true;
+                if (lv_Material.Items.Count > 0)
+                    lv_Material.Items[0].Selected = true;
             }
-            catch
+            catch (CommonException ex)
             {
+                ExMessageBox.Show(ExceptionTranslator.Translate(ex), "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (Exception ex)
+            {
+                ExMessageBox.Show(ExceptionTranslator.UnknowException(ex), "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
