@@ -37,6 +37,7 @@ namespace StockManager.Tests
             string path = Path.GetTempFileName();
             File.WriteAllText(path, File.ReadAllText(Path.Combine(Folder, "ClinicData.xml")).Replace(text, replacement));
             ClinicStore.Load(path);
+            File.Delete(path);
         }
 
         [Fact]
