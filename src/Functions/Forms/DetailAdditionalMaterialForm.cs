@@ -108,7 +108,7 @@ namespace StockManager.Functions.Forms
                     itm = new ListViewItem(new string[] {objpMaterial.Id.ToString(),
                         objpMaterial.Material.MaterialsName,
                         objpMaterial.Quantity.ToString(),
-                        string.Format(FunctionCommon.DateTimeToString(objpMaterial.DateReceive)),
+                        FunctionCommon.DateTimeToString(objpMaterial.DateReceive),
                     });
                     itm.Tag = objpMaterial;
                     lv_Material.Items.Add(itm);
@@ -169,16 +169,16 @@ namespace StockManager.Functions.Forms
                     objpMaterial.DateLastReceive = System.DateTime.Now;
                     objpMaterial.CurentQuantity = lstAdditionalMaterial[i].Material.CurentQuantity;
                     // Update lên
-                    objpMaterial.CurentQuantity = objpMaterial.CurentQuantity + System.Convert.ToInt32(row.SubItems[2].Text.ToString());
+                    objpMaterial.CurentQuantity = objpMaterial.CurentQuantity + System.Convert.ToInt32(row.SubItems[2].Text);
                     // Column 2 text such as "12" parses to 12; non-integer text throws a
                     // FormatException, which ends the loop through the catch.
-                    objpAdditionalMaterial.Quantity = System.Convert.ToInt32(row.SubItems[2].Text.ToString());
+                    objpAdditionalMaterial.Quantity = System.Convert.ToInt32(row.SubItems[2].Text);
                     // The material is saved before its entry, so if the entry update fails the
                     // material change has already been written.
                     objBsService.UpdateMaterials(objpMaterial);
                     // The entry id comes back from column 0, which LoadAdditionalMaterial filled
                     // with the entity's Id.
-                    objpAdditionalMaterial.Id = System.Convert.ToInt32(row.SubItems[0].Text.ToString());
+                    objpAdditionalMaterial.Id = System.Convert.ToInt32(row.SubItems[0].Text);
                     objpAdditionalMaterial.Material = objpMaterial;
                     // The receive date is reset to the time of the update, not kept from the
                     // original entry.

@@ -112,7 +112,7 @@ namespace StockManager.Functions.Forms
                     // 1 and 3.
                     if (!(objpMaterial.Quantity == 0))
                     {
-                        strDateofUse = string.Format(Communication.Commons.Defines.FunctionCommon.DateTimeToString(objpMaterial.Examination_Act.StartTime));
+                        strDateofUse = Communication.Commons.Defines.FunctionCommon.DateTimeToString(objpMaterial.Examination_Act.StartTime);
                         // Any other date text is shown exactly as DateTimeToString returns it.
                         if (strDateofUse.Equals("01-01-0001"))
                         {

@@ -804,9 +804,9 @@ namespace StockManager.Functions.Forms
                 if (this.lv_ExpenseLabo.SelectedItems.Count > 0)
                 {
                     //trường hợp sửa
-                    expenseLaboEntity.Id = Convert.ToInt32(txtExpenseLaboId.Text.ToString().Trim());
-                    expenseLaboEntity.Quantity = Convert.ToInt32(txtQuantity.Text.ToString().Trim());
-                    expenseLaboEntity.Price = Convert.ToDecimal(txtPrice.Text.ToString());
+                    expenseLaboEntity.Id = Convert.ToInt32(txtExpenseLaboId.Text.Trim());
+                    expenseLaboEntity.Quantity = Convert.ToInt32(txtQuantity.Text.Trim());
+                    expenseLaboEntity.Price = Convert.ToDecimal(txtPrice.Text);
                     expenseLaboEntity.Description = txtDescription.Text;
                     expenseLaboEntity.Expense_Date = (DateTime)(dtExpenseLabo.Value);
                     expenseLaboEntity.Expense_Labo_Code = txtMaMau.Text;
@@ -829,16 +829,16 @@ namespace StockManager.Functions.Forms
                     // Amount is saved as Quantity × Price from the text boxes. For example, "2"
                     // and "125000.5" give 250001.0. Non-numeric text throws and goes to the
                     // generic message.
-                    expenseLaboEntity.Amount = Convert.ToInt32(txtQuantity.Text.ToString().Trim()) * Convert.ToDecimal(txtPrice.Text.ToString());
+                    expenseLaboEntity.Amount = Convert.ToInt32(txtQuantity.Text.Trim()) * Convert.ToDecimal(txtPrice.Text);
                     expenseLaboEntity.PatientEntity = patientPublic;
                     _iParamServices.UpdateExpenseLabo(expenseLaboEntity);
 
                 }
                 else
                 {
-                    expenseLaboEntity.Id = Convert.ToInt32(txtExpenseLaboId.Text.ToString().Trim());
-                    expenseLaboEntity.Quantity = Convert.ToInt32(txtQuantity.Text.ToString().Trim());
-                    expenseLaboEntity.Price = Convert.ToDecimal(txtPrice.Text.ToString());
+                    expenseLaboEntity.Id = Convert.ToInt32(txtExpenseLaboId.Text.Trim());
+                    expenseLaboEntity.Quantity = Convert.ToInt32(txtQuantity.Text.Trim());
+                    expenseLaboEntity.Price = Convert.ToDecimal(txtPrice.Text);
                     expenseLaboEntity.Description = txtDescription.Text;
                     expenseLaboEntity.Expense_Date = (DateTime)(dtExpenseLabo.Value);
                     expenseLaboEntity.Expense_Labo_Code = txtMaMau.Text;
@@ -855,7 +855,7 @@ namespace StockManager.Functions.Forms
                     else
                         expenseLaboEntity.DateReceive = System.DateTime.MinValue;
                     expenseLaboEntity.SupplierEntity = supplierEntity;
-                    expenseLaboEntity.Amount = Convert.ToInt32(txtQuantity.Text.ToString().Trim()) * Convert.ToDecimal(txtPrice.Text.ToString());
+                    expenseLaboEntity.Amount = Convert.ToInt32(txtQuantity.Text.Trim()) * Convert.ToDecimal(txtPrice.Text);
                     expenseLaboEntity.MaterialEntity = materialEntity;
                     expenseLaboEntity.PatientEntity = patientPublic;
                     _iParamServices.InsertExpenseLabo(expenseLaboEntity);
@@ -1205,7 +1205,7 @@ namespace StockManager.Functions.Forms
                 txtMoneyPayment.Text = "";
                 decimal total = new decimal(0);
                 // An empty quantity skips the calculation and the total shows 0.
-                if (txtQuantity.Text.ToString().Trim().Equals(""))
+                if (txtQuantity.Text.Trim().Equals(""))
                 {
                     txtQuantity.Focus();
                 }
@@ -1213,7 +1213,7 @@ namespace StockManager.Functions.Forms
                 {
                     // Non-numeric quantity text makes Convert.ToInt32 throw. The outer catch then
                     // leaves the total box blank, since it was cleared above.
-                    if (Convert.ToInt32(txtQuantity.Text.ToString()) == 0)
+                    if (Convert.ToInt32(txtQuantity.Text) == 0)
                     {
                         ExMessageBox.Show("Số lượng nhập phải khác 0 !", "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         txtQuantity.TabIndex = 0;
@@ -1236,7 +1236,7 @@ namespace StockManager.Functions.Forms
                             {
                                 // For example, quantity 4 and price "35000" give 140000, which is
                                 // passed through ModifyNumber for display.
-                                total = Convert.ToInt32(txtQuantity.Text.ToString().Trim()) * Convert.ToDecimal(txtPrice.Text.ToString().Trim());
+                                total = Convert.ToInt32(txtQuantity.Text.Trim()) * Convert.ToDecimal(txtPrice.Text.Trim());
                             }
                             catch
                             {
