@@ -21,7 +21,6 @@ namespace ISevicesLib.Factories
 
         public abstract IParamServices CreateParamServices();
         public abstract IBusinessServices CreateBusinessServices();
-        public abstract IPermissionServices CreatePermissionServices();
 
         private class StoreServiceFactory : AbstractServiceFactory
         {
@@ -29,7 +28,6 @@ namespace ISevicesLib.Factories
 
             public override IParamServices CreateParamServices() { return store; }
             public override IBusinessServices CreateBusinessServices() { return store; }
-            public override IPermissionServices CreatePermissionServices() { return store; }
         }
     }
 }
@@ -66,11 +64,6 @@ namespace ISevicesLib
         IList<Act_MaterialsEntity> SelectAllAct_Materials(bool withDetails);
     }
 
-    /// <summary>The suite's permission calls; the module asks for the service but calls none.</summary>
-    public interface IPermissionServices
-    {
-    }
-
     /// <summary>The data file's tables; a record refers to another by a copy that holds its Id.</summary>
     public class ClinicData
     {
@@ -85,7 +78,7 @@ namespace ISevicesLib
         public List<Act_MaterialsEntity> Act_Materials = new List<Act_MaterialsEntity>();
     }
 
-    public class ClinicStore : IParamServices, IBusinessServices, IPermissionServices
+    public class ClinicStore : IParamServices, IBusinessServices
     {
         private static ClinicData data = new ClinicData();
 

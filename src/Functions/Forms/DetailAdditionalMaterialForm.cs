@@ -91,10 +91,8 @@ namespace StockManager.Functions.Forms
 
                 AbstractServiceFactory objServiceFactory;
                 IBusinessServices objBsService;
-                IPermissionServices objPsService;
                 objServiceFactory = AbstractServiceFactory.getServiceFactory();
                 objBsService = objServiceFactory.CreateBusinessServices();
-                objPsService = objServiceFactory.CreatePermissionServices();
 
                 // Unlike the usage dialog, the first column holds the entry's Id rather than a
                 // running number, and UpdateAdditionalMaterial reads that Id back from the row.

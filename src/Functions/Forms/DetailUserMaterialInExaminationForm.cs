@@ -95,10 +95,8 @@ namespace StockManager.Functions.Forms
 
                 AbstractServiceFactory objServiceFactory;
                 IBusinessServices objBsService;
-                IPermissionServices objPsService;
                 objServiceFactory = AbstractServiceFactory.getServiceFactory();
                 objBsService = objServiceFactory.CreateBusinessServices();
-                objPsService = objServiceFactory.CreatePermissionServices();
 
                 IList<Act_MaterialsEntity> lstUserMaterial = objBsService.SelectAllAct_Materials(true);
                 Act_MaterialsEntity objpMaterial = null;

@@ -300,10 +300,9 @@ namespace StockManager.Functions.Forms
                 for (int i = 0; i < this._list_ExpenseLabo.Count; i++)
                 {
                     Expense = this._list_ExpenseLabo[i];
-                    decimal amount = new decimal(0);
                     // The total column is recomputed as Quantity × Price, not read from the stored
                     // Amount. For example, 3 × 150000 shows 450000, formatted by ModifyNumber.
-                    amount = Expense.Quantity * Expense.Price;
+                    decimal amount = Expense.Quantity * Expense.Price;
                     string amountString = "0";
                     Communication.Commons.Defines.FunctionCommon.ModifyNumber(amount.ToString(), ref amountString);
                     string priceString = "0";
@@ -375,7 +374,6 @@ namespace StockManager.Functions.Forms
         {
             ISevicesLib.Factories.AbstractServiceFactory _abstractServiceFactory = ISevicesLib.Factories.AbstractServiceFactory.getServiceFactory();
             ISevicesLib.IParamServices _iParamServices = _abstractServiceFactory.CreateParamServices();
-            ISevicesLib.IPermissionServices _iPermissionServices = _abstractServiceFactory.CreatePermissionServices();
             IList<SupplierEntity> _list_supplierEntity = _iParamServices.SelectAllSupplierByIsLabo(1); // Danh sách nhà cung cấp
             // If the service returns null, the combo keeps whatever data source it had.
             if (_list_supplierEntity == null) return;
@@ -424,7 +422,6 @@ namespace StockManager.Functions.Forms
         {
             ISevicesLib.Factories.AbstractServiceFactory _abstractServiceFactory = ISevicesLib.Factories.AbstractServiceFactory.getServiceFactory();
             ISevicesLib.IParamServices _iParamServices = _abstractServiceFactory.CreateParamServices();
-            ISevicesLib.IPermissionServices _iPermissionServices = _abstractServiceFactory.CreatePermissionServices();
             IList<SupplierEntity> _list_supplierEntity = _iParamServices.SelectAllSupplierByIsLabo(1); // Danh sách nhà cung cấp
             if (_list_supplierEntity == null) return;
             //Sắp xếp danh sách nhà cung cấp
@@ -467,7 +464,6 @@ namespace StockManager.Functions.Forms
         {
             ISevicesLib.Factories.AbstractServiceFactory _abstractServiceFactory = ISevicesLib.Factories.AbstractServiceFactory.getServiceFactory();
             ISevicesLib.IParamServices _iParamServices = _abstractServiceFactory.CreateParamServices();
-            ISevicesLib.IPermissionServices _iPermissionServices = _abstractServiceFactory.CreatePermissionServices();
             IList<MaterialsEntity> _list_material = _iParamServices.SelectAllMaterials(); // Danh sách vật liệu
             if (_list_material == null) return;
             //Sắp xếp danh sách vật liệu
@@ -508,7 +504,6 @@ namespace StockManager.Functions.Forms
                 this.lv_ExpenseLabo.Items.Clear();
                 ISevicesLib.Factories.AbstractServiceFactory _abstractServiceFactory = ISevicesLib.Factories.AbstractServiceFactory.getServiceFactory();
                 ISevicesLib.IParamServices _iParamServices = _abstractServiceFactory.CreateParamServices();
-                ISevicesLib.IPermissionServices _iPermissionServices = _abstractServiceFactory.CreatePermissionServices();
 
 
                 IList<ExpenseLaboEntity> _list_expenseLaboEntity = _iParamServices.SelectAllExpenseLaboEntity();
@@ -657,7 +652,6 @@ namespace StockManager.Functions.Forms
             txtMaMau.Text = "";
             bntViewPatient.Text = "";
             // A fresh patient has Id 0, which CheckDataInput reads as "no patient chosen".
-            patientPublic = null;
             patientPublic = new PatientEntity();
             dtExpenseLabo.Value = DateTime.Now;
         }
@@ -956,9 +950,7 @@ namespace StockManager.Functions.Forms
                     SupportLibrary.Forms.ExMessageBox.Show("Bạn hãy chọn một khoản chi vật liệu Labo cần xóa!", "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
-                ISevicesLib.IBusinessServices _iBusinessServices = _abstractServiceFactory.CreateBusinessServices();
-                ExpenseLaboEntity expenseLabo = null;
-                expenseLabo = lv_ExpenseLabo.SelectedItems[0].Tag as ExpenseLaboEntity;
+                ExpenseLaboEntity expenseLabo = lv_ExpenseLabo.SelectedItems[0].Tag as ExpenseLaboEntity;
                 DialogResult dialogResult = SupportLibrary.Forms.ExMessageBox.Show("Bạn chắc chắn muốn xóa khoản chi vật liệu Labo này không ?", "Thông báo", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (dialogResult == DialogResult.Yes)
                 {
@@ -987,7 +979,6 @@ namespace StockManager.Functions.Forms
         {
             ISevicesLib.Factories.AbstractServiceFactory _abstractServiceFactory = ISevicesLib.Factories.AbstractServiceFactory.getServiceFactory();
             ISevicesLib.IParamServices _iParamServices = _abstractServiceFactory.CreateParamServices();
-            ISevicesLib.IPermissionServices _iPermissionServices = _abstractServiceFactory.CreatePermissionServices();
             MaterialsEntity materialsEntity = cboMaterialLaboSearch.SelectedValue as MaterialsEntity;
             if (materialsEntity != null)
             {
@@ -1046,7 +1037,6 @@ namespace StockManager.Functions.Forms
             {
                 ISevicesLib.Factories.AbstractServiceFactory _abstractServiceFactory = ISevicesLib.Factories.AbstractServiceFactory.getServiceFactory();
                 ISevicesLib.IParamServices _iParamServices = _abstractServiceFactory.CreateParamServices();
-                ISevicesLib.IPermissionServices _iPermissionServices = _abstractServiceFactory.CreatePermissionServices();
                 MaterialsEntity materialsEntity = cboMaterialLaboSearch.SelectedValue as MaterialsEntity;
                 SupplierEntity supplierEntity = cboLaboSearch.SelectedValue as SupplierEntity;
                 //--- Tìm kiếm theo nhà cung cấp
@@ -1268,14 +1258,12 @@ namespace StockManager.Functions.Forms
             {
                 ISevicesLib.Factories.AbstractServiceFactory _abstractServiceFactory = ISevicesLib.Factories.AbstractServiceFactory.getServiceFactory();
                 ISevicesLib.IParamServices _iParamServices = _abstractServiceFactory.CreateParamServices();
-                ISevicesLib.IPermissionServices _iPermissionServices = _abstractServiceFactory.CreatePermissionServices();
                 if (chkDate.Checked == true)
                 {
 
                     SupplierEntity _selectSupplier = this.cboLaboSearch.SelectedValue as SupplierEntity;
                     if ((dtFromDate.Value != null) && (dtToDate.Value != null) && _selectSupplier.Id !=0)
                     {
-                        listExpense = null;
                         listExpense = _iParamServices.SelectAllExpenseLabo_ByIdDateTimeLabo(_selectSupplier.Id, (DateTime)dtFromDate.Value, (DateTime)dtToDate.Value);
                     }
                     else
@@ -1287,7 +1275,6 @@ namespace StockManager.Functions.Forms
                         }
                         else
                         {
-                            listExpense = null;
                             listExpense = _iParamServices.SelectAllExpenseLaboEntity();
                         }
                     }
@@ -1326,8 +1313,7 @@ namespace StockManager.Functions.Forms
                     {
 
                         Expense = listExpense[i];
-                        decimal amount = new decimal(0);
-                        amount = Expense.Quantity * Expense.Price;
+                        decimal amount = Expense.Quantity * Expense.Price;
                         string amountString = "0";
                         Communication.Commons.Defines.FunctionCommon.ModifyNumber(amount.ToString(), ref amountString);
                         string priceString = "0";
