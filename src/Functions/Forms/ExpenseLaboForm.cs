@@ -408,7 +408,7 @@ namespace StockManager.Functions.Forms
             if (_list_supplierEntity != null)
                 if (_list_supplierEntity.Count != 0)
                 {
-                    // Setting index 0 fires cboLabo_SelectedIndexChanged with the blank entry.
+                    // Setting index 0 fires cboSupplier_SelectedIndexChanged with the blank entry.
                     this.cboSupplier.SelectedIndex = 0;
                 }
 
@@ -559,7 +559,7 @@ namespace StockManager.Functions.Forms
         /// by name. Unlike the search combo, no blank entry is added, so index 0 is a real
         /// material.
         /// </summary>
-        private void cboLabo_SelectedIndexChanged(object sender, EventArgs e)
+        private void cboSupplier_SelectedIndexChanged(object sender, EventArgs e)
         {
             try
             {
@@ -913,9 +913,8 @@ namespace StockManager.Functions.Forms
                             else
                                 check = true;
             }
-            catch (Exception ex)
+            catch
             {
-                ex.ToString();
             }
             return check;
         }
@@ -1641,7 +1640,7 @@ namespace StockManager.Functions.Forms
             this.cboSupplier.Name = "cboSupplier";
             this.cboSupplier.Size = new System.Drawing.Size(156, 21);
             this.cboSupplier.TabIndex = 4;
-            this.cboSupplier.SelectedIndexChanged += new System.EventHandler(this.cboLabo_SelectedIndexChanged);
+            this.cboSupplier.SelectedIndexChanged += new System.EventHandler(this.cboSupplier_SelectedIndexChanged);
             // 
             // label7
             // 
